@@ -78,6 +78,11 @@ public class Setting_Controller : MonoBehaviour {
 
 			base.StartCoroutine(waitforMenu());
 		}
+
+		if(GUI.Button(new Rect(originalWidth-230,originalHeight - 70,225,59), string.Empty, startStyle))
+		{
+			base.StartCoroutine(waitforStart());
+		}
 		
 		GUI.matrix = guimat;
 
