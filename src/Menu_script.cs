@@ -51,8 +51,8 @@ public class Menu_script : MonoBehaviour {
 		Time.timeScale = 1;
 		exitdialogue = false;
 		
-		// -1 keeps the screen from dimming or sleeping while the menu is open.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen from dimming or sleeping while the menu is open.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	void Update()

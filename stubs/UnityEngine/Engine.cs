@@ -49,6 +49,11 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	// Game time moves a fixed frame step of 1/30 s, scaled by timeScale.
 	public static class Time
 	{
