@@ -7,12 +7,12 @@ using Xunit;
 // The game keeps static state, so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
 	const string StorePage = "open https://play.google.com/store/apps/details?id=com.example.jungle.survival";
 
 	// What earlier play would have left, reset before each test.
-	public JobTests()
+	public GameTests()
 	{
 		Screen.width = 1024;
 		Screen.height = 768;
